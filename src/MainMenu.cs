@@ -80,7 +80,8 @@ public class MainMenu : MonoBehaviour {
 	private bool splashOver = false; //is the splash screen over
 
 	/// <summary>
-	/// Set by LateUpdate once the splash has run and cleared by displayMainMenu(false). It gates
+	/// Set by LateUpdate once the splash has run and by displayMainMenu(true), and cleared by
+	/// displayMainMenu(false). It gates
 	/// the raw mouse-up path of the four menu buttons and the sound, fullscreen and language
 	/// buttons.
 	/// </summary>
@@ -127,7 +128,7 @@ public class MainMenu : MonoBehaviour {
 	
 	/// <summary>
 	/// Latches once: after splashDisplayed turns true, splashOver stops this from setting startMenu
-	/// again, so later clears by displayMainMenu(false) are not undone here.
+	/// again; later, displayMainMenu(true) sets it each time the menu is shown again.
 	/// </summary>
 	public virtual void  LateUpdate (){
 		if(splashScreenManager != null) {
@@ -588,12 +589,13 @@ public class MainMenu : MonoBehaviour {
 	/// <summary>
 	/// Showing the menu restarts the menu music only when another clip is loaded. It then starts
 	/// either the play fade, when returning from the tutorial, which goes straight on to the level
-	/// picker, or the normal fade-in. Hiding clears startMenu.
+	/// picker, or the normal fade-in. Showing sets startMenu, and hiding clears it.
 	/// </summary>
 	public virtual void  displayMainMenu ( bool b,   bool backFromTuto ){//do you want to display the main menu or not.
 		displayMenu = b;
 		menuScreenRect.y = 0;
 		if(b){
+			startMenu = true;
 			if(audioSource.clip != music){
 				audioSource.clip = music; 
 				audioSource.Play();

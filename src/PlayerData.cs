@@ -200,7 +200,7 @@ public class PlayerData : MonoBehaviour {
 			jokers = null;
 			nbJokers = 0;
 			(GameObject.Find("AudioSfxSource").GetComponent(typeof(AudioSource)) as AudioSource).mute = false;
-			(GameObject.Find("Main Camera").GetComponent(typeof(EngineGUI)) as EngineGUI).initSound(true);
+			(GameObject.Find("Main Camera").GetComponent(typeof(EngineGUI)) as EngineGUI).initSound(false);
 		}
 		
 		if(EasySave.fileExists("language")) {
@@ -232,6 +232,7 @@ public class PlayerData : MonoBehaviour {
 				}
 			}
 		}
+		dataLoaded = true;
 	}
 	
 	virtual public bool isDataLoaded() {
