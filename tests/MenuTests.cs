@@ -41,6 +41,9 @@ public class MenuTests : SceneTest {
 		Engine.run(1.1f);
 		Assert.True(new[]{ "The Garden", "Where the shadows begin", "The Harbour", "Ships at dusk" }.All(shows));
 		Assert.False(shows("Play"));
+		click(30, 30);
+		Engine.frame();
+		Assert.True(shows("Play"));
 	}
 	
 	[Fact]
