@@ -81,9 +81,8 @@ public class MainMenu : MonoBehaviour {
 
 	/// <summary>
 	/// Set by LateUpdate once the splash has run and by displayMainMenu(true), and cleared by
-	/// displayMainMenu(false). It gates
-	/// the raw mouse-up path of the four menu buttons and the sound, fullscreen and language
-	/// buttons.
+	/// displayMainMenu(false). It gates the raw mouse-up path of the four menu buttons and the
+	/// sound, fullscreen and language buttons.
 	/// </summary>
 	bool startMenu = false; //menu input is only taken into account once this is true
 	public GUISkin testSkin;
