@@ -337,8 +337,9 @@ public class MainMenu : MonoBehaviour {
 				bool msio = false;
 				if(playButton.Contains(Event.current.mousePosition)){msio=true; style = "playIconHover";}
 				// A click counts through GUI.Button or through a mouse-up inside the rect read
-				// from Input; the second path applies only while startMenu is true.
-				if((GUI.Button(playButton,localizationManager.GetText("MENU_PLAY"),"continueButton")) || (msio && Input.GetMouseButtonUp(0) && startMenu)){
+				// from Input, on the mouse-up event alone so that it counts once; the second path
+				// applies only while startMenu is true.
+				if((GUI.Button(playButton,localizationManager.GetText("MENU_PLAY"),"continueButton")) || (msio && Input.GetMouseButtonUp(0) && Event.current.type == EventType.MouseUp && startMenu)){
 					// Marks that the player wants to play and switches to the in-game music. With
 					// the tutorial done, the fade to the level picker starts; otherwise the Help
 					// popup opens, which leads through the gallery fade to PicturesSlider in its
@@ -365,7 +366,7 @@ public class MainMenu : MonoBehaviour {
 				style = "galleryIcon";
 				bool cspoxp = false;
 				if(galleryButton.Contains(Event.current.mousePosition)){cspoxp=true;style = "galleryIconHover";}
-				if((GUI.Button(galleryButton,localizationManager.GetText("MENU_GALLERY"),"galleryButton"))||(cspoxp && Input.GetMouseButtonUp(0) && startMenu)){
+				if((GUI.Button(galleryButton,localizationManager.GetText("MENU_GALLERY"),"galleryButton"))||(cspoxp && Input.GetMouseButtonUp(0) && Event.current.type == EventType.MouseUp && startMenu)){
 					if(!audioSfxSource.mute)audioSfxSource.PlayOneShot(clicSound);
 					// The fade itself starts on the next OnGUI call, when the switch reaches the
 					// Gallery case.
@@ -387,7 +388,7 @@ public class MainMenu : MonoBehaviour {
 				style = "helpIcon";
 				bool osp = false;
 				if(helpButton.Contains(Event.current.mousePosition)){osp=true;style = "helpIconHover";}
-				if((GUI.Button(helpButton,localizationManager.GetText("MENU_HELP"),"helpButton")) || (osp && Input.GetMouseButtonUp(0) && startMenu)){
+				if((GUI.Button(helpButton,localizationManager.GetText("MENU_HELP"),"helpButton")) || (osp && Input.GetMouseButtonUp(0) && Event.current.type == EventType.MouseUp && startMenu)){
 					if(!audioSfxSource.mute)audioSfxSource.PlayOneShot(clicSound);
 					displayPopUp=PopUp.Help;
 					audioSource.Stop();
@@ -406,7 +407,7 @@ public class MainMenu : MonoBehaviour {
 				bool os = false;
 				if(exitButton.Contains(Event.current.mousePosition)){os=true;style = "exitIconHover";}
 				// Exit quits directly, without the click sound.
-				if((GUI.Button(exitButton,localizationManager.GetText("MENU_EXIT"),"quitButton")) || (os && Input.GetMouseButtonUp(0) && startMenu)) Application.Quit();
+				if((GUI.Button(exitButton,localizationManager.GetText("MENU_EXIT"),"quitButton")) || (os && Input.GetMouseButtonUp(0) && Event.current.type == EventType.MouseUp && startMenu)) Application.Quit();
 
 				GUI.Box(new Rect(exitButton.x+exitButton.width*0.9f,exitButton.y,exitButton.height,exitButton.height),"",style);
 				
@@ -573,8 +574,8 @@ public class MainMenu : MonoBehaviour {
 		for(int worldIndex=0;worldIndex<worldsImported;worldIndex++) worldProgression[worldIndex]= new WorldProgression(worldsPrefab.worldsAssets[worldIndex].levels.Length);
 		
 		for(int worldIndex=0;worldIndex<worldProgression.Length;worldIndex++){//Erase world savings
-			if (EncryptedPlayerPrefs.HasKey ("World-" + worldIndex+"score")) PlayerPrefs.DeleteKey ("World-" + worldIndex+"score");
-			if (EncryptedPlayerPrefs.HasKey ("World-" + worldIndex+"hasAccess")) PlayerPrefs.DeleteKey ("World-" + worldIndex+"hasAccess");
+			if (EncryptedPlayerPrefs.HasKey ("World-" + worldIndex+"score")) EncryptedPlayerPrefs.DeleteKey ("World-" + worldIndex+"score");
+			if (EncryptedPlayerPrefs.HasKey ("World-" + worldIndex+"hasAccess")) EncryptedPlayerPrefs.DeleteKey ("World-" + worldIndex+"hasAccess");
 			for(int levelIndex=0;levelIndex<worldProgression[worldIndex].levelScores.Length;levelIndex++){
 				if(EncryptedPlayerPrefs.HasKey ("World-"+worldIndex+"level"+levelIndex+"score")) EncryptedPlayerPrefs.DeleteKey ("World-" + worldIndex+"level"+levelIndex+"score");
 				if(EncryptedPlayerPrefs.HasKey ("World-" + worldIndex+"level"+levelIndex+"achievements")) EncryptedPlayerPrefs.DeleteKey ("World-" + worldIndex+"level"+levelIndex+"achievements");

@@ -90,11 +90,17 @@ namespace UnityEngine {
 		}
 	}
 
+	public enum EventType { MouseUp, Repaint }
+
+	/// <summary>
+	/// OnGUI runs once a frame, for the mouse-up when the frame has a click, else for the repaint.
+	/// </summary>
 	public class Event {
 		public Vector2 mousePosition;
+		public EventType type;
 
 		public static Event current {
-			get { return new Event { mousePosition = new Vector2(Input.pointer.x - GUI.offset.x, Input.pointer.y - GUI.offset.y) }; }
+			get { return new Event { mousePosition = new Vector2(Input.pointer.x - GUI.offset.x, Input.pointer.y - GUI.offset.y), type = Input.clicked ? EventType.MouseUp : EventType.Repaint }; }
 		}
 	}
 

@@ -131,6 +131,9 @@ public class MenuTests : SceneTest {
 		start();
 		Assert.True(shows("Jouer"));
 		Assert.DoesNotContain(GUI.drawn, d => d.style == "chooseLanguageButton");
+		File.WriteAllText(dataPath+"/Conf/language.txt", "klingon");
+		start();
+		Assert.Contains(GUI.drawn, d => d.style == "continueButton");
 	}
 	
 	[Fact]
