@@ -1,8 +1,9 @@
 /*
  * Loads a language's interface texts from a Resources text file into a key-to-text table and
  * returns them by key. Every lookup returns an empty string until LateUpdate sees that the main
- * menu has reported its external load as done, and while no language file has loaded. At that point it loads the language fixed by the
- * main menu's singleLanguage, or, if that identifier is empty, the language saved in PlayerData.
+ * menu has reported its external load as done, and while no language file has loaded. At that
+ * point it loads the language fixed by the main menu's singleLanguage, or, if that identifier is
+ * empty, the language saved in PlayerData.
  * setCurrentLanguage can switch languages later, and each switch replaces the whole table.
  */
 using UnityEngine;
