@@ -33,8 +33,8 @@ public class MainMenu : MonoBehaviour {
 	private Vector2 scrollPos = Vector2.zero; //scroll position of the credits or options popup
 	/// <summary>
 	/// Set by Play when the tutorial is done, or by displayMainMenu when returning from the
-	/// tutorial. While it runs, the background stays opaque and musicAlpha is interpolated from 1
-	/// to 0.
+	/// tutorial. While it runs, the background stays opaque and foregroundAlpha is interpolated
+	/// from 1 to 0.
 	/// </summary>
 	private float startMenuFade = -1; //start time of the fade between the menu and the actual game, -1 when inactive
 	/// <summary>
@@ -197,20 +197,21 @@ public class MainMenu : MonoBehaviour {
 		else if(displayMenu){
 			GUI.skin=skin;
 
-			// pan stays 0, so the button rows below are spaced by exactly newtextheight. p and ban
-			// give 10% margins for the Credits and Options scroll views, which add kaba to their
-			// size, and niklor makes their content three screens tall.
-			float pan=0;
-			float p=0.1f;
-			float ban=0.1f;
-			float panel=1 - 2*ban;
-			int niklor=3;
-			float menu=1 - 2*p; //size 80% of the screen
-			float kaba=0.03f;
-			float lajo = 1.0f;
-			// lajo becomes the alpha of the background and frame, and musicAlpha the alpha of the
-			// logo, side texture, buttons and popups.
-			float musicAlpha = 1.0f;
+			// rowGap stays 0, so the button rows below are spaced by exactly buttonHeight.
+			// viewMarginX and viewMarginY give 10% margins for the Credits and Options scroll
+			// views, which add viewExtra to their size, and contentScreens makes their content
+			// three screens tall.
+			float rowGap=0;
+			float viewMarginX=0.1f;
+			float viewMarginY=0.1f;
+			float viewHeight=1 - 2*viewMarginY;
+			int contentScreens=3;
+			float viewWidth=1 - 2*viewMarginX; //size 80% of the screen
+			float viewExtra=0.03f;
+			float backgroundAlpha = 1.0f;
+			// backgroundAlpha becomes the alpha of the background and frame, and foregroundAlpha
+			// the alpha of the logo, side texture, buttons and popups.
+			float foregroundAlpha = 1.0f;
 			
 			// The panel is 75% of the screen height and 1.5613 times as wide as it is tall. It
 			// sits against the right edge and starts at 40% of the screen height, so its lower
@@ -219,11 +220,11 @@ public class MainMenu : MonoBehaviour {
 			Rect buttonCenter = new Rect(Screen.width-Screen.height*0.75f*1.5613f, Screen.height-Screen.height*0.6f, Screen.height*0.75f*1.5613f, Screen.height*0.75f);
 			float logoMenuOffset = buttonCenter.height*0.17f;
 			float rightButtonOffset = buttonCenter.width*0.05f;
-			float sizeratioforthispart = 6.11f;
-			float newtextwidth = buttonCenter.width*0.52f;
+			float buttonSizeRatio = 6.11f;
+			float buttonWidth = buttonCenter.width*0.52f;
 			// Buttons are 52% of the panel width, with a width-to-height ratio of 6.11; in the
 			// example that is 365.3 by about 59.8, before the 0.9 width factor applied below.
-			float newtextheight = newtextwidth/sizeratioforthispart;
+			float buttonHeight = buttonWidth/buttonSizeRatio;
 			
 			//---------------------------
 			// NEW BACKGROUND
@@ -233,8 +234,8 @@ public class MainMenu : MonoBehaviour {
 			// Three exclusive states are handled here: a play fade in progress, a play fade just
 			// finished, or the normal menu fade-in driven by fadeStart.
 			if(startMenuFade!= -1 && Time.time < (startMenuFade + menuFadeDuration) ) {
-				lajo=1.0f; //so we don't see through
-				musicAlpha = Interpolation.sqrtInterpolate(1, 0, menuFadeDuration, startMenuFade); //this math function allows us to switch from 1 to 0 progressively
+				backgroundAlpha=1.0f; //so we don't see through
+				foregroundAlpha = Interpolation.sqrtInterpolate(1, 0, menuFadeDuration, startMenuFade); //this math function allows us to switch from 1 to 0 progressively
 			} 
 			else if(startMenuFade != -1 && Time.time >= (startMenuFade + menuFadeDuration)){
 				// startMenuFade is reset so this branch runs only once. The menu then hides, which
@@ -244,14 +245,14 @@ public class MainMenu : MonoBehaviour {
 				startMenuFade=-1;//make sure it will not start next time
 				displayMainMenu(false,false);
 				((WorldLevelPicker)GetComponent(typeof(WorldLevelPicker))).displayWorldLevelPicker(true);
-				lajo=0;musicAlpha=0;
+				backgroundAlpha=0;foregroundAlpha=0;
 			}
 			else{
 				// The background interpolates 0 to 1 with menuFadeDuration from fadeStart, and the
 				// foreground with twice that duration.
-				if(backgroundFade) lajo = Interpolation.linearInterpolate(0, 1, menuFadeDuration, fadeStart);
-				else lajo = 1.0f;
-				musicAlpha = Interpolation.linearInterpolate(0, 1, menuFadeDuration*2, fadeStart);
+				if(backgroundFade) backgroundAlpha = Interpolation.linearInterpolate(0, 1, menuFadeDuration, fadeStart);
+				else backgroundAlpha = 1.0f;
+				foregroundAlpha = Interpolation.linearInterpolate(0, 1, menuFadeDuration*2, fadeStart);
 			}
 			
 			
@@ -260,9 +261,9 @@ public class MainMenu : MonoBehaviour {
 			//-------------------------
 			
 			if(displayGalleryTimer != -1 && Time.time - displayGalleryTimer < displayGalleryFadeDuration){
-				// Overrides the background alpha set above with a 1 to 0 fade; musicAlpha is left
-				// as computed.
-				lajo = Interpolation.linearInterpolate(1, 0, displayGalleryFadeDuration, displayGalleryTimer);
+				// Overrides the background alpha set above with a 1 to 0 fade; foregroundAlpha is
+				// left as computed.
+				backgroundAlpha = Interpolation.linearInterpolate(1, 0, displayGalleryFadeDuration, displayGalleryTimer);
 			}
 			else if(displayGalleryTimer != -1 && Time.time - displayGalleryTimer >= displayGalleryFadeDuration){
 				//and now that our fade is finished,
@@ -278,16 +279,16 @@ public class MainMenu : MonoBehaviour {
 			// DESIGN
 			//-------------------------
 			
-			float tLaj = lajo;
+			float tLaj = backgroundAlpha;
 			// GUI.color is global IMGUI state and each block sets only its alpha, so draw order
-			// decides each layer's alpha: background at lajo, logo and side textures at
-			// musicAlpha, frame at lajo, then everything after at musicAlpha.
+			// decides each layer's alpha: background at backgroundAlpha, logo and side textures at
+			// foregroundAlpha, frame at backgroundAlpha, then everything after at foregroundAlpha.
 			Color c = GUI.color;
 			c.a = tLaj ;
 			GUI.color = c;	//fade the background
 
 			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height), splashScreenTexture); //background image
-			float tMAlpha = musicAlpha;
+			float tMAlpha = foregroundAlpha;
 			Color nc = GUI.color;
 			nc.a = tMAlpha;
 			GUI.color = nc;
@@ -300,14 +301,14 @@ public class MainMenu : MonoBehaviour {
 			// a 2.5 width-to-height ratio, 2% of the screen height above the bottom edge.
 			if(solraroLogo!=null) GUI.DrawTexture(new Rect(Screen.width*0.025f,Screen.height-Screen.width*0.15f/2.5f-Screen.height*0.02f,Screen.width*0.15f,Screen.width*0.15f/2.5f),solraroLogo);
 			
-			float tLaj2 = lajo;
+			float tLaj2 = backgroundAlpha;
 			Color c2 = GUI.color;
 			c2.a = tLaj2 ;
 			GUI.color = c2;
 			
 			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height), frameTexture);//this texture made of lines
 			
-			float tLaj3 = musicAlpha;
+			float tLaj3 = foregroundAlpha;
 			Color c3 = GUI.color;
 			c3.a = tLaj3 ;
 			GUI.color = c3;
@@ -322,9 +323,9 @@ public class MainMenu : MonoBehaviour {
 				GUI.skin = skin;
 				GUI.DrawTexture(new Rect(0,0,buttonCenter.width,buttonCenter.height),panelTexture); //we draw the texture in the group center
 				// Coordinates here are local to the buttonCenter group. Each button is 90% of
-				// newtextwidth wide, and a square icon of side newtextheight is drawn right after
+				// buttonWidth wide, and a square icon of side buttonHeight is drawn right after
 				// it, using the hover style while the pointer is inside.
-				Rect playButton = new Rect(buttonCenter.width-buttonCenter.width*0.5f - rightButtonOffset,logoMenuOffset,newtextwidth*0.9f,newtextheight);
+				Rect playButton = new Rect(buttonCenter.width-buttonCenter.width*0.5f - rightButtonOffset,logoMenuOffset,buttonWidth*0.9f,buttonHeight);
 				// Plays the hover clip on entry only. The flag stays set while the pointer remains
 				// inside, so repeated OnGUI calls do not replay the sound; while effects are
 				// muted, the sound is skipped and the flag is left alone.
@@ -357,7 +358,7 @@ public class MainMenu : MonoBehaviour {
 				}
 				GUI.Box(new Rect(playButton.x+playButton.width*0.9f,playButton.y,playButton.height,playButton.height),"",style);
 				
-				Rect galleryButton = new Rect(buttonCenter.width-buttonCenter.width*0.5f - rightButtonOffset,logoMenuOffset+(pan+newtextheight),newtextwidth*0.9f,newtextheight); //same as the play button, one row lower
+				Rect galleryButton = new Rect(buttonCenter.width-buttonCenter.width*0.5f - rightButtonOffset,logoMenuOffset+(rowGap+buttonHeight),buttonWidth*0.9f,buttonHeight); //same as the play button, one row lower
 				if(galleryButton.Contains(Event.current.mousePosition) && !audioSfxSource.mute && !hoverGalleryRect){
 					audioSfxSource.PlayOneShot(hoverClip); hoverGalleryRect=true;
 				}
@@ -377,9 +378,9 @@ public class MainMenu : MonoBehaviour {
 				}
 				GUI.Box(new Rect(galleryButton.x+galleryButton.width*0.9f,galleryButton.y,galleryButton.height,galleryButton.height),"",style);
 				
-				// Rows sit at 0, 1, 2 and 3 times newtextheight below logoMenuOffset; with the
+				// Rows sit at 0, 1, 2 and 3 times buttonHeight below logoMenuOffset; with the
 				// example sizes, help is 2 × 59.8 = 119.6 below play.
-				Rect helpButton = new Rect(buttonCenter.width-buttonCenter.width*0.5f - rightButtonOffset,logoMenuOffset+(pan+newtextheight)*2,newtextwidth*0.9f,newtextheight);
+				Rect helpButton = new Rect(buttonCenter.width-buttonCenter.width*0.5f - rightButtonOffset,logoMenuOffset+(rowGap+buttonHeight)*2,buttonWidth*0.9f,buttonHeight);
 				if(helpButton.Contains(Event.current.mousePosition)  && !audioSfxSource.mute && !hoverHelpRect ){
 					audioSfxSource.PlayOneShot(hoverClip); hoverHelpRect=true;
 				}
@@ -397,7 +398,7 @@ public class MainMenu : MonoBehaviour {
 				}
 				GUI.Box(new Rect(helpButton.x+helpButton.width*0.9f,helpButton.y,helpButton.height,helpButton.height),"",style);
 				
-				Rect exitButton = new Rect(buttonCenter.width-buttonCenter.width*0.5f - rightButtonOffset,logoMenuOffset+(pan+newtextheight)*3,newtextwidth*0.9f,newtextheight);
+				Rect exitButton = new Rect(buttonCenter.width-buttonCenter.width*0.5f - rightButtonOffset,logoMenuOffset+(rowGap+buttonHeight)*3,buttonWidth*0.9f,buttonHeight);
 				if(exitButton.Contains(Event.current.mousePosition)  && !audioSfxSource.mute && !hoverExitRect ){
 					audioSfxSource.PlayOneShot(hoverClip); hoverExitRect=true;
 				}
@@ -419,11 +420,11 @@ public class MainMenu : MonoBehaviour {
 			case PopUp.Credits:
 				// The view is 83% of the screen in each direction, starting 10% from the left and
 				// top. The content is 80% wide and three screens tall, so scrolling is vertical.
-				scrollPos = GUI.BeginScrollView (	new Rect(Screen.width*p, Screen.height*ban, Screen.width*(menu+kaba), Screen.height*(panel+kaba)), 
+				scrollPos = GUI.BeginScrollView (	new Rect(Screen.width*viewMarginX, Screen.height*viewMarginY, Screen.width*(viewWidth+viewExtra), Screen.height*(viewHeight+viewExtra)), 
 					scrollPos,
-					new Rect(0, 0, Screen.width*menu, Screen.height*niklor )
+					new Rect(0, 0, Screen.width*viewWidth, Screen.height*contentScreens )
 				);
-				GUI.Box(new Rect(0,0,Screen.width*menu,Screen.height*niklor), creditsText);
+				GUI.Box(new Rect(0,0,Screen.width*viewWidth,Screen.height*contentScreens), creditsText);
 				GUI.EndScrollView();
 				// The back button uses alternateSkin, and skin is restored after it. Leaving
 				// resets scrollPos, which Credits and Options share.
@@ -435,11 +436,11 @@ public class MainMenu : MonoBehaviour {
 				GUI.skin = skin;
 				break;
 			case PopUp.Options:
-				scrollPos = GUI.BeginScrollView (	new Rect(Screen.width*p, Screen.height*ban, Screen.width*(menu+kaba), Screen.height*(panel+kaba)), 
+				scrollPos = GUI.BeginScrollView (	new Rect(Screen.width*viewMarginX, Screen.height*viewMarginY, Screen.width*(viewWidth+viewExtra), Screen.height*(viewHeight+viewExtra)), 
 					scrollPos, 
-					new Rect(0, 0, Screen.width*menu, Screen.height*niklor )
+					new Rect(0, 0, Screen.width*viewWidth, Screen.height*contentScreens )
 				);
-				GUI.Box(new Rect(0,0,Screen.width*menu,Screen.height*niklor), "Options");
+				GUI.Box(new Rect(0,0,Screen.width*viewWidth,Screen.height*contentScreens), "Options");
 				GUI.EndScrollView();
 				GUI.skin = alternateSkin;
 				if(GUI.Button(new Rect(10,10, Screen.height*0.1f,Screen.height*0.1f) ,"","backButton")){
