@@ -335,12 +335,12 @@ public class MainMenu : MonoBehaviour {
 				else if(!playButton.Contains(Event.current.mousePosition)) hoverPlayRect=false; 
 
 				string style = "playIcon";
-				bool msio = false;
-				if(playButton.Contains(Event.current.mousePosition)){msio=true; style = "playIconHover";}
+				bool overPlay = false;
+				if(playButton.Contains(Event.current.mousePosition)){overPlay=true; style = "playIconHover";}
 				// A click counts through GUI.Button or through a mouse-up inside the rect read
 				// from Input, on the mouse-up event alone so that it counts once; the second path
 				// applies only while startMenu is true.
-				if((GUI.Button(playButton,localizationManager.GetText("MENU_PLAY"),"continueButton")) || (msio && Input.GetMouseButtonUp(0) && Event.current.type == EventType.MouseUp && startMenu)){
+				if((GUI.Button(playButton,localizationManager.GetText("MENU_PLAY"),"continueButton")) || (overPlay && Input.GetMouseButtonUp(0) && Event.current.type == EventType.MouseUp && startMenu)){
 					// Marks that the player wants to play and switches to the in-game music. With
 					// the tutorial done, the fade to the level picker starts; otherwise the Help
 					// popup opens, which leads through the gallery fade to PicturesSlider in its
@@ -365,9 +365,9 @@ public class MainMenu : MonoBehaviour {
 				else if(!galleryButton.Contains(Event.current.mousePosition)) hoverGalleryRect=false;
 				
 				style = "galleryIcon";
-				bool cspoxp = false;
-				if(galleryButton.Contains(Event.current.mousePosition)){cspoxp=true;style = "galleryIconHover";}
-				if((GUI.Button(galleryButton,localizationManager.GetText("MENU_GALLERY"),"galleryButton"))||(cspoxp && Input.GetMouseButtonUp(0) && Event.current.type == EventType.MouseUp && startMenu)){
+				bool overGallery = false;
+				if(galleryButton.Contains(Event.current.mousePosition)){overGallery=true;style = "galleryIconHover";}
+				if((GUI.Button(galleryButton,localizationManager.GetText("MENU_GALLERY"),"galleryButton"))||(overGallery && Input.GetMouseButtonUp(0) && Event.current.type == EventType.MouseUp && startMenu)){
 					if(!audioSfxSource.mute)audioSfxSource.PlayOneShot(clicSound);
 					// The fade itself starts on the next OnGUI call, when the switch reaches the
 					// Gallery case.
@@ -387,9 +387,9 @@ public class MainMenu : MonoBehaviour {
 				else if(!helpButton.Contains(Event.current.mousePosition)) hoverHelpRect=false;
 				
 				style = "helpIcon";
-				bool osp = false;
-				if(helpButton.Contains(Event.current.mousePosition)){osp=true;style = "helpIconHover";}
-				if((GUI.Button(helpButton,localizationManager.GetText("MENU_HELP"),"helpButton")) || (osp && Input.GetMouseButtonUp(0) && Event.current.type == EventType.MouseUp && startMenu)){
+				bool overHelp = false;
+				if(helpButton.Contains(Event.current.mousePosition)){overHelp=true;style = "helpIconHover";}
+				if((GUI.Button(helpButton,localizationManager.GetText("MENU_HELP"),"helpButton")) || (overHelp && Input.GetMouseButtonUp(0) && Event.current.type == EventType.MouseUp && startMenu)){
 					if(!audioSfxSource.mute)audioSfxSource.PlayOneShot(clicSound);
 					displayPopUp=PopUp.Help;
 					audioSource.Stop();
@@ -405,10 +405,10 @@ public class MainMenu : MonoBehaviour {
 				else if(!exitButton.Contains(Event.current.mousePosition)) hoverExitRect=false;
 				
 				style = "exitIcon";
-				bool os = false;
-				if(exitButton.Contains(Event.current.mousePosition)){os=true;style = "exitIconHover";}
+				bool overExit = false;
+				if(exitButton.Contains(Event.current.mousePosition)){overExit=true;style = "exitIconHover";}
 				// Exit quits directly, without the click sound.
-				if((GUI.Button(exitButton,localizationManager.GetText("MENU_EXIT"),"quitButton")) || (os && Input.GetMouseButtonUp(0) && Event.current.type == EventType.MouseUp && startMenu)) Application.Quit();
+				if((GUI.Button(exitButton,localizationManager.GetText("MENU_EXIT"),"quitButton")) || (overExit && Input.GetMouseButtonUp(0) && Event.current.type == EventType.MouseUp && startMenu)) Application.Quit();
 
 				GUI.Box(new Rect(exitButton.x+exitButton.width*0.9f,exitButton.y,exitButton.height,exitButton.height),"",style);
 				
@@ -613,10 +613,10 @@ public class MainMenu : MonoBehaviour {
 	/// with a matching identifier is returned.
 	/// </summary>
 	public virtual LanguageInformation  getLanguage ( string langName  ){ //return the language file or null if not found
-		string ssgl = langName;
-		if(singleLanguage.identifier != "") ssgl = singleLanguage.identifier;
+		string identifier = langName;
+		if(singleLanguage.identifier != "") identifier = singleLanguage.identifier;
 		
-		for(int i=0; i<languages.Length; i++) if(languages[i].identifier == ssgl) return languages[i];
+		for(int i=0; i<languages.Length; i++) if(languages[i].identifier == identifier) return languages[i];
 		return null;
 	}
 }
