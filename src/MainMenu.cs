@@ -272,25 +272,23 @@ public class MainMenu : MonoBehaviour {
 				// is Gallery. displayPopUp keeps its value, so if the menu is shown again before
 				// resetDisplayPopUp, the Help or Gallery case restarts this fade at once.
 				displayMainMenu(false,false);
-				((PicturesSlider)GetComponent(typeof(PicturesSlider))).display(true,(displayPopUp==PopUp.Gallery)?true:false);
+				((PicturesSlider)GetComponent(typeof(PicturesSlider))).display(true,displayPopUp==PopUp.Gallery);
 			}
 			
 			//--------------------------
 			// DESIGN
 			//-------------------------
 			
-			float tLaj = backgroundAlpha;
 			// GUI.color is global IMGUI state and each block sets only its alpha, so draw order
 			// decides each layer's alpha: background at backgroundAlpha, logo and side textures at
 			// foregroundAlpha, frame at backgroundAlpha, then everything after at foregroundAlpha.
 			Color c = GUI.color;
-			c.a = tLaj ;
+			c.a = backgroundAlpha;
 			GUI.color = c;	//fade the background
 
 			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height), splashScreenTexture); //background image
-			float tMAlpha = foregroundAlpha;
 			Color nc = GUI.color;
-			nc.a = tMAlpha;
+			nc.a = foregroundAlpha;
 			GUI.color = nc;
 			// The logo is 60% of the screen width with a 3.84 width-to-height ratio, and it is
 			// hidden while the centred language flags are shown.
@@ -301,16 +299,14 @@ public class MainMenu : MonoBehaviour {
 			// a 2.5 width-to-height ratio, 2% of the screen height above the bottom edge.
 			if(solraroLogo!=null) GUI.DrawTexture(new Rect(Screen.width*0.025f,Screen.height-Screen.width*0.15f/2.5f-Screen.height*0.02f,Screen.width*0.15f,Screen.width*0.15f/2.5f),solraroLogo);
 			
-			float tLaj2 = backgroundAlpha;
 			Color c2 = GUI.color;
-			c2.a = tLaj2 ;
+			c2.a = backgroundAlpha;
 			GUI.color = c2;
 			
 			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height), frameTexture);//this texture made of lines
 			
-			float tLaj3 = foregroundAlpha;
 			Color c3 = GUI.color;
-			c3.a = tLaj3 ;
+			c3.a = foregroundAlpha;
 			GUI.color = c3;
 
 			// Only None draws the four buttons. Help and Gallery start the shared fade timer once,
@@ -498,29 +494,28 @@ public class MainMenu : MonoBehaviour {
 	public virtual void  displayHelpExtern (){
 		((EngineGUI)GetComponent(typeof(EngineGUI))).enabled=false;
 		((OptionsRollingPanel)GetComponent(typeof(OptionsRollingPanel))).displayPanel(false);
-		((PicturesSlider)GetComponent(typeof(PicturesSlider))).display(true,(displayPopUp==PopUp.Gallery)?true:false);
+		((PicturesSlider)GetComponent(typeof(PicturesSlider))).display(true,displayPopUp==PopUp.Gallery);
 	}
 	
 	/// <summary>
 	/// Fades the overlay alpha from oldValue to newValue over 0.8 s. When a fade ends, the timer
-	/// resets, and after a closing fade the overlay stops being drawn. While no fade runs, tLaj
-	/// stays 1, so an opened overlay remains fully visible.
+	/// resets, and after a closing fade the overlay stops being drawn. While no fade runs,
+	/// overlayAlpha stays 1, so an opened overlay remains fully visible.
 	/// </summary>
 	public virtual void  displayLanguagesGUI (){
-		float tLaj = 1;
+		float overlayAlpha = 1;
 		// The caller's alpha is saved here and restored at the end.
 		float uiAlpha = GUI.color.a;
 		
 		if(displayLanguages!=-1 && Time.time - displayLanguages < displayLanguagesFadeDuration){
-			tLaj = Interpolation.linearInterpolate(oldValue, newValue, displayLanguagesFadeDuration, displayLanguages);
+			overlayAlpha = Interpolation.linearInterpolate(oldValue, newValue, displayLanguagesFadeDuration, displayLanguages);
 		}
 		else if(displayLanguages!=-1){
 			displayLanguages=-1;
 			if(displayPopUp==PopUp.None) displayLanguagesChooseScreen = false;
 		}
-		float ad = tLaj;
 		Color c = GUI.color;
-		c.a = ad ;
+		c.a = overlayAlpha;
 		GUI.color = c;
 		GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height), blackPixelTextureTransparent);	//draw the black background
 		GUI.BeginGroup(flagsArea);
@@ -556,9 +551,8 @@ public class MainMenu : MonoBehaviour {
 			displayPopUp=PopUp.None;
 		}
 		
-		float uAlpha = uiAlpha;
 		Color uColor = GUI.color;
-		uColor.a = uAlpha ;
+		uColor.a = uiAlpha;
 		GUI.color = uColor;	//restore the previous alpha
 	}
 	
