@@ -69,7 +69,7 @@ public class PlayerPrefsX : MonoBehaviour {
 		int[] intArray = new int[0];
 		if(PlayerPrefs.HasKey(key)) {
 			// Each "|"-separated piece is parsed as an int, so "4|7|9" gives {4, 7, 9}.
-			String[] tempsplit = PlayerPrefs.GetString(key).Split("|"[0]);
+			String[] tempsplit = PlayerPrefs.GetString(key).Split('|');
 			intArray = new int[tempsplit.Length];
 			for(int i = 0; i < tempsplit.Length; i++) {
 				intArray[i] = UnityScript.Lang.UnityBuiltins.parseInt(tempsplit[i]);
@@ -119,7 +119,7 @@ public class PlayerPrefsX : MonoBehaviour {
 		float[] floatArray = new float[0];
 		if(PlayerPrefs.HasKey(key)) {
 			// Uses the same format as GetIntArray, but each piece is parsed as a float.
-			String[] tempsplit = PlayerPrefs.GetString(key).Split("|"[0]);
+			String[] tempsplit = PlayerPrefs.GetString(key).Split('|');
 			floatArray = new float[tempsplit.Length];
 			for(int i = 0; i < tempsplit.Length; i++) {
 				floatArray[i] = UnityScript.Lang.UnityBuiltins.parseFloat(tempsplit[i]);
@@ -157,7 +157,7 @@ public class PlayerPrefsX : MonoBehaviour {
 	static public bool SetStringArray(String key, String[] stringArray) {
 		// Newline is the default separator, matching the GetStringArray overloads that take no
 		// separator.
-		return SetStringArray(key, stringArray, "\n"[0]);
+		return SetStringArray(key, stringArray, '\n');
 	}
 
 	// separator should be the same char used in SetStringArray
@@ -172,7 +172,7 @@ public class PlayerPrefsX : MonoBehaviour {
 		if(!PlayerPrefs.HasKey(key))
 			return new String[0];
 		
-		return PlayerPrefs.GetString(key).Split("\n"[0]);
+		return PlayerPrefs.GetString(key).Split('\n');
 	}
 	
 	static public String[] GetStringArray(String key, char separator, String defaultValue, int defaultSize) {
@@ -187,7 +187,7 @@ public class PlayerPrefsX : MonoBehaviour {
 	}
 	
 	static public String[] GetStringArray(String key, String defaultValue, int defaultSize) {
-		return GetStringArray(key, "\n"[0], defaultValue, defaultSize);
+		return GetStringArray(key, '\n', defaultValue, defaultSize);
 	}
 
 }
