@@ -299,12 +299,12 @@ public class PlayerData : MonoBehaviour {
 	
 	virtual public bool hasFinishedDifficultyStep(int diff) {
 		for(int w=0; w<worldProgression.Length; w++) {
-			LevelContent[] worldcontent = worldsPrefab.worldsAssets[w].levels;
-			foreach(LevelContent b in worldcontent) {
-				if((int)b.difficulty==diff) {
+			LevelContent[] levels = worldsPrefab.worldsAssets[w].levels;
+			foreach(LevelContent level in levels) {
+				if((int)level.difficulty==diff) {
 					// Each level is looked up by its information.index within its world, and a
 					// single zero score blocks the step.
-					if(getScoreLevel(w, b.information.index)==0) {
+					if(getScoreLevel(w, level.information.index)==0) {
 						return false;
 					}
 				}
