@@ -99,11 +99,11 @@ public class LevelContent : MonoBehaviour {
 				// The new array is exactly one element shorter, so the selected piece must occur
 				// exactly once in the played list.
 				PieceInformation[] tmp = new PieceInformation[currentPlayedPieces.Length-1];
-				int cpt = 0;
+				int kept = 0;
 				for(int i=0; i<currentPlayedPieces.Length; i++) {
 					if(currentPlayedPieces[i]!=selectedPiece) {
-						tmp[cpt]=currentPlayedPieces[i];
-						cpt++;
+						tmp[kept]=currentPlayedPieces[i];
+						kept++;
 					}
 				}
 				currentPlayedPieces = tmp;
