@@ -41,10 +41,10 @@ public class WorldContent : IComparer {
 	}
 	
 	virtual public String getWorldName() {
-		return ((GameObject.Find("LocalizationManager").GetComponent(typeof(LocalizationManager))) as LocalizationManager).GetText("WORLD_"+index+"_NAME");
+		return (GameObject.Find("LocalizationManager").GetComponent(typeof(LocalizationManager)) as LocalizationManager).GetText("WORLD_"+index+"_NAME");
 	}
 	
 	virtual public String getWorldSubTitle() {
-		return ((GameObject.Find("LocalizationManager").GetComponent(typeof(LocalizationManager))) as LocalizationManager).GetText("WORLD_"+index+"_SUBTITLE");
+		return (GameObject.Find("LocalizationManager").GetComponent(typeof(LocalizationManager)) as LocalizationManager).GetText("WORLD_"+index+"_SUBTITLE");
 	}
 }
